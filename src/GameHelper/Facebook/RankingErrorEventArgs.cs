@@ -1,0 +1,9 @@
+using System;
+
+namespace GameHelper.Facebook
+{
+    public class RankingErrorEventArgs : EventArgs
+    {
+        public String Error;
+    }
+}

@@ -1,0 +1,15 @@
+namespace ThreeMinutesShooting.Model.Collisions
+{
+    using System;
+    using System.Windows;
+
+    public class CollisionCircle : Collision
+    {
+        public double radius;
+
+        public CollisionCircle(Object owner)
+            : base(owner)
+        {
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace ThreeMinutesShooting.Sprite.Series01.Others
+{
+    public partial class CatFoot : UserControl
+    {
+        private Image[] images;
+        public enum CatColor { Red, Orange, Yellow, Cyan, Purple, White };
+        
+        private double lastAtan2 = -10000;
+
+        private Model.Object _model;
+        private double drawPosY;
+        private double drawPosX;
+        private CatColor color;
+        
+        private RotateTransform rt = new RotateTransform();
+        private TransformGroup tg = new TransformGroup();
+        private TranslateTransform tt = new TranslateTransform();
+        
+        public CatFoot(Model.Object model)
+        {
+            InitializeComponent();
+            this.images = new Image[] { this.image0, this.image1, this.image2, this.image3, this.image4, this.image5 };
+
+            _model = model;
+            _model.Moved += _model_moved;
+            _model.uielement = this;
+
+            drawPosY = -0.5 * this.Height;
+            drawPosX = -0.5 * this.Width;
+
+            this.SetValue(Canvas.LeftProperty, (double)0);
+            this.SetValue(Canvas.TopProperty, (double)0);
+            
+            tg.Children.Add(rt);
+            rt.CenterX = -drawPosX;
+            rt.CenterY = -drawPosY;
+            tg.Children.Add(tt);
+            this.RenderTransform = tg;
+
+            SetLooks();
+        }
+
+        private void _model_moved(object sender, EventArgs args)
+        {
+            SetLooks();
+        }
+
+        private void SetLooks()
+        {
+            double p = Math.Atan2(_model.vector.y, _model.vector.x);
+            
+            if (lastAtan2 != p)
+            {
+                double z = p * 180 / Math.PI + 90;
+                rt.Angle = z;
+                lastAtan2 = p;
+            }
+
+            tt.X = _model.position.X + drawPosX;
+            tt.Y = _model.position.Y + drawPosY;
+        }
+
+        public CatColor Color
+        {
+            get { return color; }
+            set { 
+                this.images[(int)value].Visibility = System.Windows.Visibility.Visible;
+                color = value;
+            }
+        }
+    }
+}
