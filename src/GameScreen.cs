@@ -16,6 +16,8 @@ using ThreeMinutesShooting.Model.Series01;
 using System.Globalization;
 using System.Threading;
 using ThreeMinutesShooting.Screen;
+using PlayerShot = ThreeMinutesShooting.Model.PlayerShot;
+using PointItem = ThreeMinutesShooting.Model.PointItem;
 
 namespace ThreeMinutesShooting {
     public partial class GameScreen : UserControl {

@@ -15,7 +15,8 @@ using ThreeMinutesShooting.Sprite.EnemyBullet;
 
 namespace ThreeMinutesShooting.Data {
     public class BulletType {
-        public int kind;                        //バレットの形を決める値
+        public enum Kind { NORMAL, EX01, EX02, EX03 }
+        public Kind kind;                        //バレットの形を決める値
     }
 
 }

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using ThreeMinutesShooting.Data;
 using ThreeMinutesShooting.Sprite.EnemyBullet;
 using ThreeMinutesShooting.Sprite.Series01;
-using ThreeMinutesShooting.Sprite.Series02;
 using ThreeMinutesShooting.Model.Collisions;
 
 namespace ThreeMinutesShooting.Model.Series01 {

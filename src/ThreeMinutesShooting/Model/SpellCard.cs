@@ -43,7 +43,6 @@ namespace ThreeMinutesShooting.Model
         protected List<Point> startpositions = new List<Point>();
 
         public List<EnemyObject> Substances = new List<EnemyObject>();
-        public List<EnemyObject> Others = new List<EnemyObject>();
 
         public SpellCard(Enemy _enemy)
         {

@@ -2,10 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using ThreeMinutesShooting.Model.Boss;
-using ThreeMinutesShooting.Model.Bullet;
-using ThreeMinutesShooting.Model.Effect;
-using ThreeMinutesShooting.Model.FrameCounter;
 
 namespace ThreeMinutesShooting.Model.Series01.SpellCards
 {

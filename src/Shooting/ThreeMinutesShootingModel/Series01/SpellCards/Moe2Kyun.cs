@@ -4,7 +4,6 @@ using System.Windows.Controls;
 
 
 using ThreeMinutesShooting.Model.EnemyBullets;
-using ThreeMinutesShooting.Model.EnemyShotPatterns;
 using ThreeMinutesShooting.Sprite.Series01;
 using ThreeMinutesShooting.Sprite.EnemyBullet;
 

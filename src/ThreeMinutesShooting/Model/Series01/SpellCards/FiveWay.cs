@@ -44,7 +44,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
 
         public override void Update()
         {
-            if (status == SpellCard.Status.Ready)
+            if (status == SpellCard.Status.Moving)
             {
                 UpdateMoving();
 

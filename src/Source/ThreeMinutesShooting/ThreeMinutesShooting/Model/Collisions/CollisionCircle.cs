@@ -7,7 +7,7 @@ namespace ThreeMinutesShooting.Model.Collisions
     {
         public double radius;
 
-        public CollisionCircle(Object owner)
+        public CollisionCircle(Model.Object owner)
             : base(owner)
         {
         }

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ThreeMinutesShooting.Screen
+{
+    public partial class TimeOver : UserControl
+    {
+        public TimeOver()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+using ThreeMinutesShooting.Model.EnemyBullets;
+
+namespace ThreeMinutesShooting.Sprite.EnemyBullet
+{
+    public partial class CatFace : UserControl
+    {
+        EnemyBulletNormal _model;
+
+        double drawPosY;
+        double drawPosX;
+
+        TransformGroup tg = new TransformGroup();
+        TranslateTransform tt = new TranslateTransform();
+
+        public CatFace(EnemyBulletNormal model)
+        {
+            InitializeComponent();
+            _model = model;
+            _model.Moved += new EventHandler(_model_moved);
+
+            _model.uielement = this;
+
+            drawPosY = -0.5 * this.Height;
+            drawPosX = -0.5 * this.Width;
+            this.SetValue(Canvas.LeftProperty, (double)0);
+            this.SetValue(Canvas.TopProperty, (double)0);
+            tg.Children.Add(tt);
+            this.RenderTransform = tg;
+
+            SetLooks();
+        }
+
+        void _model_moved(object sender, EventArgs args)
+        {
+            SetLooks();
+        }
+
+        void SetLooks()
+        {
+            tt.X = _model.position.X + drawPosX;
+            tt.Y = _model.position.Y + drawPosY;
+        }
+    }
+}

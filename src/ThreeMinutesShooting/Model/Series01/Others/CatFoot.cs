@@ -1,0 +1,45 @@
+using System;
+using ThreeMinutesShooting.Model.Collisions;
+
+namespace ThreeMinutesShooting.Model.Series01.Others
+{
+    /// <summary>
+    /// ボスの周りを回る猫
+    /// </summary>
+    public class CatFoot : EnemyObject
+    {
+        private const double Distance = 60;
+
+        private const double AngularSpeed = Math.PI / 90;
+
+        private EnemyObject _enemy;
+
+        public CatFoot(EnemyObject enemy, double radian)
+            : base()
+        {
+            _enemy = enemy;
+            this.radian = radian;
+
+            var circle = new CollisionCircle(this);
+            circle.radius = 8;
+            collision = circle;
+
+            position.X = _enemy.position.X + Math.Cos(radian) * Distance;
+            position.Y = _enemy.position.Y + Math.Sin(radian) * Distance;
+        }
+
+        public override void Update()
+        {
+            lastposition = position;
+
+            radian += AngularSpeed;
+            position.X = _enemy.position.X + Math.Cos(radian) * Distance;
+            position.Y = _enemy.position.Y + Math.Sin(radian) * Distance;
+
+            vector.x = position.X - lastposition.X;
+            vector.y = position.Y - lastposition.Y;
+
+            OnMoved(this);
+        }
+    }
+}
