@@ -95,15 +95,23 @@ namespace System.Windows
         internal void RaiseKey(bool down, Input.KeyEventArgs e)
         {
             e.OriginalSource = this;
-            for (var element = this; element != null && !e.Handled; element = element.parent)
+            foreach (var element in Route().TakeWhile(_ => !e.Handled))
                 (down ? element.KeyDown : element.KeyUp)?.Invoke(element, e);
         }
 
         internal void RaiseMouseLeftButtonDown(Input.MouseButtonEventArgs e)
         {
             e.OriginalSource = this;
-            for (var element = this; element != null && !e.Handled; element = element.parent)
+            foreach (var element in Route().TakeWhile(_ => !e.Handled))
                 element.MouseLeftButtonDown?.Invoke(element, e);
+        }
+
+        // The route is fixed when the event is raised, before any handler changes the tree.
+        private List<UIElement> Route()
+        {
+            var route = new List<UIElement>();
+            for (var element = this; element != null; element = element.parent) route.Add(element);
+            return route;
         }
     }
 

@@ -20,9 +20,12 @@ namespace ThreeMinutesShooting.Model.Series01.Others
             _enemy = enemy;
             this.radian = radian;
 
-            var circle = new CollisionCircle(this);
-            circle.radius = 8;
-            collision = circle;
+            var rect = new CollisionRect(this);
+            rect.width = 20;
+            rect.height = 20;
+            rect.indexX = -rect.width / 2.0;
+            rect.indexY = -rect.height / 2.0;
+            collision = rect;
 
             position.X = _enemy.position.X + Math.Cos(radian) * Distance;
             position.Y = _enemy.position.Y + Math.Sin(radian) * Distance;
