@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Controls.Primitives;
 using System.Windows.Interop;
 using System.Windows.Media;
-using System.Windows.Threading;
 
 namespace System.Windows.Controls
 {
@@ -128,7 +127,7 @@ namespace System.Windows.Controls
 
     public class MediaElement : FrameworkElement
     {
-        public double Volume { get; set; } = 0.5;
+        public double Volume { get; set; }
 
         public event RoutedEventHandler MediaEnded;
         public event EventHandler<ExceptionRoutedEventArgs> MediaFailed;
@@ -138,8 +137,17 @@ namespace System.Windows.Controls
             if (stream == null) throw new ArgumentNullException(nameof(stream));
         }
 
-        // No sound device: the media ends on a later frame.
-        public void Play() => Dispatcher.BeginInvoke(() => MediaEnded?.Invoke(this, new RoutedEventArgs { OriginalSource = this }));
+        // No sound device: the media ends on the next frame.
+        public void Play()
+        {
+            EventHandler ended = null;
+            ended = (sender, e) =>
+            {
+                CompositionTarget.Rendering -= ended;
+                MediaEnded?.Invoke(this, new RoutedEventArgs());
+            };
+            CompositionTarget.Rendering += ended;
+        }
     }
 }
 
@@ -149,7 +157,7 @@ namespace System.Windows.Controls.Primitives
     {
         public event RoutedEventHandler Click;
 
-        internal void OnClick() => Click?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+        internal void OnClick() => Click?.Invoke(this, new RoutedEventArgs());
     }
 
     public class ToggleButton : ButtonBase
@@ -166,7 +174,7 @@ namespace System.Windows.Controls.Primitives
             {
                 if (isChecked == value) return;
                 isChecked = value;
-                var e = new RoutedEventArgs { OriginalSource = this };
+                var e = new RoutedEventArgs();
                 if (value == true) Checked?.Invoke(this, e);
                 else if (value == false) Unchecked?.Invoke(this, e);
             }

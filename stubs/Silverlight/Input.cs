@@ -2,10 +2,10 @@
 // events the game handles. The host says which keys are held down.
 namespace System.Windows.Input
 {
-    public enum Key { None, Shift, Ctrl, Space, Left, Up, Right, Down }
+    public enum Key { Shift, Ctrl, Space, Left, Up, Right, Down }
 
     [Flags]
-    public enum ModifierKeys { None = 0, Alt = 1, Control = 2, Shift = 4 }
+    public enum ModifierKeys { None = 0, Control = 2, Shift = 4 }
 
     public static class Keyboard
     {
@@ -15,14 +15,12 @@ namespace System.Windows.Input
     public class KeyEventArgs : RoutedEventArgs
     {
         public Key Key { get; internal set; }
-        public bool Handled { get; set; }
     }
 
     public delegate void KeyEventHandler(object sender, KeyEventArgs e);
 
     public class MouseButtonEventArgs : RoutedEventArgs
     {
-        public bool Handled { get; set; }
     }
 
     public delegate void MouseButtonEventHandler(object sender, MouseButtonEventArgs e);

@@ -6,10 +6,10 @@ namespace System.Windows.Media
 {
     public struct Color
     {
-        public byte A { get; set; }
-        public byte R { get; set; }
-        public byte G { get; set; }
-        public byte B { get; set; }
+        public byte A { get; private set; }
+        public byte R { get; private set; }
+        public byte G { get; private set; }
+        public byte B { get; private set; }
 
         public static Color FromArgb(byte a, byte r, byte g, byte b) => new Color { A = a, R = r, G = g, B = b };
     }
@@ -20,11 +20,9 @@ namespace System.Windows.Media
 
     public class SolidColorBrush : Brush
     {
-        public SolidColorBrush() { }
-
         public SolidColorBrush(Color color) { Color = color; }
 
-        public Color Color { get; set; }
+        public Color Color { get; }
     }
 
     public class ImageSource : DependencyObject
@@ -84,11 +82,9 @@ namespace System.Windows.Media.Imaging
 {
     public class BitmapImage : ImageSource
     {
-        public BitmapImage() { }
-
         public BitmapImage(Uri uriSource) { UriSource = uriSource; }
 
-        public Uri UriSource { get; set; }
+        public Uri UriSource { get; }
     }
 }
 

@@ -37,14 +37,12 @@ namespace System.Windows
 
     public class RoutedEventArgs : EventArgs
     {
-        public object OriginalSource { get; internal set; }
     }
 
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
 
     public class ExceptionRoutedEventArgs : RoutedEventArgs
     {
-        public Exception ErrorException { get; internal set; }
     }
 
     public class UIElement : DependencyObject
@@ -91,18 +89,16 @@ namespace System.Windows
             foreach (var child in ChildElements.ToList()) child.RaiseLoaded();
         }
 
-        // Routed input: raised on the source, then on each parent up to the root, until handled.
+        // Routed input: raised on the source, then on each parent up to the root.
         internal void RaiseKey(bool down, Input.KeyEventArgs e)
         {
-            e.OriginalSource = this;
-            foreach (var element in Route().TakeWhile(_ => !e.Handled))
+            foreach (var element in Route())
                 (down ? element.KeyDown : element.KeyUp)?.Invoke(element, e);
         }
 
         internal void RaiseMouseLeftButtonDown(Input.MouseButtonEventArgs e)
         {
-            e.OriginalSource = this;
-            foreach (var element in Route().TakeWhile(_ => !e.Handled))
+            foreach (var element in Route())
                 element.MouseLeftButtonDown?.Invoke(element, e);
         }
 
@@ -127,7 +123,7 @@ namespace System.Windows
 
         public event RoutedEventHandler Loaded;
 
-        internal void OnLoaded() => Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+        internal void OnLoaded() => Loaded?.Invoke(this, new RoutedEventArgs());
 
         public object FindName(string name)
         {
