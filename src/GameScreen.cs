@@ -534,7 +534,7 @@ namespace ThreeMinutesShooting {
                     score_disp += 13070;
                 } else if (score.value - score_disp > 3140) {
                     score_disp += 3140;
-                } else if (score.value - score_disp >= 1030) {
+                } else if (score.value - score_disp > 1030) {
                     score_disp += 1030;
                 } else if (score.value - score_disp > 120) {
                     score_disp += 120;
