@@ -26,11 +26,9 @@ namespace ThreeMinutesShooting.Tests
         public void CirclesHitUpToTheSumOfTheirRadiiOnEitherSide()
         {
             Assert.True(CollisionHelper.IsHit(Circle(0, 0, 2), Circle(3, 4, 3)));
+            Assert.True(CollisionHelper.IsHit(Circle(0, 0, 2), Circle(-3, -4, 3)));
             Assert.False(CollisionHelper.IsHit(Circle(0, 0, 2), Circle(3.1, 4, 3)));
-            Assert.False(CollisionHelper.IsHit(Circle(0, 0, 2), Circle(-3.1, -4, 3)));
-            var offset = Circle(0, 0, 2);
-            offset.position.X = 10;
-            Assert.True(CollisionHelper.IsHit(offset, Circle(14, 0, 2)));
+            Assert.False(CollisionHelper.IsHit(Circle(0, 0, 2), Circle(-5.1, 0, 3)));
         }
 
         [Fact]

@@ -20,8 +20,12 @@ namespace ThreeMinutesShooting.Tests
                 Assert.Matches("TextBlockRanking \"1\"\\s+Image ImageThumbnail\\s+TextBlock TextBlockName \"bob\"\\s+TextBlock TextBlockScore \"70,000\"", shown);
                 Assert.Matches("TextBlockRanking \"2\"\\s+Image ImageThumbnail\\s+TextBlock TextBlockName \"alice\"\\s+TextBlock TextBlockScore \"50,000\"", shown);
                 Assert.DoesNotContain("(disabled)", shown);
+                Session.Post(port, "carol", 60000);
                 Assert.Contains("(disabled)", session.Run("click ButtonBetweenFriends"));
-                session.RunUntil("Button ButtonBetweenFriends \"Friends\"" + System.Environment.NewLine);
+                shown = session.RunUntil("TextBlock TextBlockName \"carol\"");
+                Assert.Matches("TextBlockRanking \"2\"\\s+Image ImageThumbnail\\s+TextBlock TextBlockName \"carol\"", shown);
+                Assert.DoesNotContain("(disabled)", shown);
+                Assert.Equal("[MessageBox] no ranking data" + System.Environment.NewLine, session.Output.ToString());
 
                 Assert.Equal("", session.Run("click ButtonClose"));
                 Assert.Equal("", session.Errors.ToString());

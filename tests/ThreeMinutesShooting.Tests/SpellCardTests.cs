@@ -84,7 +84,7 @@ namespace ThreeMinutesShooting.Tests
         }
 
         [Fact]
-        public void ShotsScoreTwoHundredOnTheBodyAndOneHundredOnTheCats()
+        public void ShotsScoreTwoHundredOnTheBodyAndOneHundredOnTheCatsThatEndTheGameOnContact()
         {
             var session = Untouchable();
             UntilShooting(session);
@@ -104,6 +104,11 @@ namespace ThreeMinutesShooting.Tests
 
             Assert.Equal(1590, Boss.Life);
             Assert.Equal(before + 100, Score(session));
+
+            ObjData.Instance._player.hit.IsToCheck = true;
+            ObjData.Instance._player.position = ObjData.Instance._enemyobjectArray[0].position;
+            session.Run("frames 1");
+            Assert.Null(ObjData.Instance._player);
         }
 
         [Fact]

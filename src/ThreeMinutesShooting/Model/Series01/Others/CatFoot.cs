@@ -20,11 +20,15 @@ namespace ThreeMinutesShooting.Model.Series01.Others
             _enemy = enemy;
             this.radian = radian;
 
+            // 自機の弾(矩形)にも自機(円)にも当たる
             var rect = new CollisionRect(this);
             rect.width = 20;
             rect.height = 20;
             rect.indexX = -rect.width / 2.0;
             rect.indexY = -rect.height / 2.0;
+            var circle = new CollisionCircle(this);
+            circle.radius = 10;
+            rect.next = circle;
             collision = rect;
 
             position.X = _enemy.position.X + Math.Cos(radian) * Distance;
