@@ -1,7 +1,6 @@
 // Stand-in for the Silverlight runtime, System.Windows.Interop: what the plug-in tells the application
 // (its settings, the address of the .xap), and the plug-in's own state, which the host sets.
 using System.IO;
-using System.Linq;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
