@@ -165,7 +165,6 @@ namespace System.Windows.Controls.Primitives
         private bool? isChecked = false;
 
         public event RoutedEventHandler Checked;
-        public event RoutedEventHandler Unchecked;
 
         public bool? IsChecked
         {
@@ -174,9 +173,7 @@ namespace System.Windows.Controls.Primitives
             {
                 if (isChecked == value) return;
                 isChecked = value;
-                var e = new RoutedEventArgs();
-                if (value == true) Checked?.Invoke(this, e);
-                else if (value == false) Unchecked?.Invoke(this, e);
+                if (value == true) Checked?.Invoke(this, new RoutedEventArgs());
             }
         }
     }

@@ -30,8 +30,6 @@ namespace System.Windows
         public Dispatcher Dispatcher => Dispatcher.Current;
 
         public void SetValue(DependencyProperty dp, object value) => values[dp] = value;
-
-        public object GetValue(DependencyProperty dp) => values.TryGetValue(dp, out var value) ? value : null;
     }
 
     public class RoutedEventArgs : EventArgs

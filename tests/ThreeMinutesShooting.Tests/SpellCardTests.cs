@@ -55,6 +55,17 @@ namespace ThreeMinutesShooting.Tests
             Assert.Equal(bullets, shown.Split('\n').Count(line => line.Trim() == "PointItem"));
             Assert.Empty(ObjData.Instance._enemybulletArray);
 
+            // The farthest item homes in at most 10 px a frame.
+            var player = ObjData.Instance._player.position;
+            System.Func<Model.Object, double> distance = o => System.Math.Sqrt((o.position.X - player.X) * (o.position.X - player.X) + (o.position.Y - player.Y) * (o.position.Y - player.Y));
+            var item = ObjData.Instance._itemArray.OrderBy(distance).Last();
+            for (int frame = 0; frame < 10; frame++)
+            {
+                var before = distance(item);
+                session.Run("frames 1");
+                Assert.InRange(before - distance(item), -0.001, 10.001);
+            }
+
             // The items fly to the player, whose hit circle picks them up.
             ObjData.Instance._player.hit.IsToCheck = true;
             session.Run("frames 60");

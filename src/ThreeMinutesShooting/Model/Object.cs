@@ -31,8 +31,6 @@ namespace ThreeMinutesShooting.Model
 
         public virtual void Update()
         {
-            position.X += vector.x;
-            position.Y += vector.y;
         }
     }
 }
