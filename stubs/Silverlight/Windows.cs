@@ -25,11 +25,10 @@ namespace System.Windows
 
     public class DependencyObject
     {
-        private readonly Dictionary<DependencyProperty, object> values = new Dictionary<DependencyProperty, object>();
-
         public Dispatcher Dispatcher => Dispatcher.Current;
 
-        public void SetValue(DependencyProperty dp, object value) => values[dp] = value;
+        // Attached layout values (Canvas.Left, Canvas.Top) are for a renderer; there is none to read them.
+        public void SetValue(DependencyProperty dp, object value) { }
     }
 
     public class RoutedEventArgs : EventArgs
