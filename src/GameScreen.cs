@@ -371,6 +371,9 @@ namespace ThreeMinutesShooting {
         /// プレイヤー弾 対 敵の当たり判定
         /// </summary>
         void Check2() {
+            if (ObjData.Instance._enemy == null || ObjData.Instance._player == null) {
+                return;
+            }
             //敵機
             foreach (EnemyObject enemyobject in ObjData.Instance._enemyobjectArray) {
                 foreach (PlayerShot playershot in ObjData.Instance._bulletArray) {

@@ -52,6 +52,8 @@ namespace ThreeMinutesShooting.Sprite
 
             _model.uielement = this;
 
+            drawPosY = -0.5 * this.Height;
+            drawPosX = -0.5 * this.Width;
             this.SetValue(Canvas.LeftProperty, (double)0);
             this.SetValue(Canvas.TopProperty, (double)0);
             tg.Children.Add(rt);

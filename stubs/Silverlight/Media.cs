@@ -63,6 +63,7 @@ namespace System.Windows.Media
     {
         public double ScaleX { get; set; } = 1;
         public double ScaleY { get; set; } = 1;
+        public double CenterX { get; set; }
     }
 
     // Raised by the host once a frame, before the Dispatcher's queue.

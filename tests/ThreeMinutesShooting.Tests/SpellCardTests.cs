@@ -92,6 +92,16 @@ namespace ThreeMinutesShooting.Tests
             Boss.Time = 1;
 
             Assert.Contains("TextBlock TextBonusPoint \"1,500,000\"", session.Run("frames 1"));
+
+            // The last card runs out in a frame where a shot hits the body: the game is cleared.
+            for (int card = 0; card < 2; card++) Boss.Life = 0;
+            Assert.Equal("Ohanami", Session.Game.SpellCardName.Text);
+            UntilShooting(session);
+            Boss.Time = 1;
+            Shoot(ObjData.Instance._substanceArray[0]);
+            session.Run("frames 1");
+            Assert.Contains("Ending", session.Run("frames 60"));
+            Assert.Equal("", session.Errors.ToString());
         }
 
         [Fact]
@@ -116,10 +126,16 @@ namespace ThreeMinutesShooting.Tests
             Assert.Equal(1590, Boss.Life);
             Assert.Equal(before + 100, Score(session));
 
+            // The player runs into a cat in the frame its shot beats the card: the game is over.
             ObjData.Instance._player.hit.IsToCheck = true;
             ObjData.Instance._player.position = ObjData.Instance._enemyobjectArray[0].position;
+            Session.Bullet(0, 0);
+            Boss.Life = 10;
+            Shoot(ObjData.Instance._enemyobjectArray[0]);
             session.Run("frames 1");
             Assert.Null(ObjData.Instance._player);
+            Assert.Contains("GameOver01Image", session.Run("frames 60"));
+            Assert.Equal("", session.Errors.ToString());
         }
 
         [Fact]

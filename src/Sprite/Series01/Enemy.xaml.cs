@@ -32,6 +32,8 @@ namespace ThreeMinutesShooting.Sprite.Series01 {
             SetAnimation();
             SetValue(Canvas.LeftProperty, 0.0);
             SetValue(Canvas.TopProperty, 0.0);
+            tg.Children.Add(st);
+            st.CenterX = -drawPosX;
             tg.Children.Add(tt);
             RenderTransform = tg;
             SetProperty();

@@ -192,8 +192,8 @@ namespace ThreeMinutesShooting.Helper
                     enemybullet.position = position;
                     element = new Omaru(enemybullet);
                     double angle_ = angle - Math.PI;
-                    enemybullet.vector.x = Math.Cos(angle_ - i * Math.PI / 180) * 2;
-                    enemybullet.vector.y = Math.Sin(angle_ - i * Math.PI / 20) * 2;
+                    enemybullet.vector.x = Math.Cos(angle_ - i * 20 * Math.PI / 180) * 2;
+                    enemybullet.vector.y = Math.Sin(angle_ - i * 20 * Math.PI / 180) * 2;
                     ObjData.Instance._enemybulletArray.Add(enemybullet);
                     GameScreen.Instance.LayoutRoot.Children.Add(element);
                 }

@@ -9,6 +9,7 @@ namespace ThreeMinutesShooting.Screen.Facebook
     {
         public PowerSetting()
         {
+            InitializeComponent();
         }
     }
 }

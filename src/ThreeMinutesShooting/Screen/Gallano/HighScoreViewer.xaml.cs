@@ -9,6 +9,7 @@ namespace ThreeMinutesShooting.Screen.Gallano
     {
         public HighScoreViewer()
         {
+            InitializeComponent();
         }
     }
 }
