@@ -126,7 +126,8 @@ namespace ThreeMinutesShooting.Tests
             Assert.Equal(1590, Boss.Life);
             Assert.Equal(before + 100, Score(session));
 
-            // The player runs into a cat in the frame its shot beats the card: the game is over.
+            // The player runs into a cat in the frame its shot beats the card, with a bullet on screen
+            // to turn into a point item: the game is over.
             ObjData.Instance._player.hit.IsToCheck = true;
             ObjData.Instance._player.position = ObjData.Instance._enemyobjectArray[0].position;
             Session.Bullet(0, 0);
