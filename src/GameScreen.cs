@@ -46,7 +46,7 @@ namespace ThreeMinutesShooting {
         private Status status = Status.start;
         private int life;
         private bool isMove = true;
-        private int flame;
+        private int frame;
         public double stageWidth;
         public double stageHeight;
         public Boolean Bgm = false;
@@ -58,7 +58,7 @@ namespace ThreeMinutesShooting {
         private ulong GrazeBonusMax = 3000;
         private int PlayerShotDamage = 10;
         public static KeyHandler keyHandler;
-        int ElapseDecreseGrazeBonus = 0;
+        int ElapseDecreaseGrazeBonus = 0;
         private double boostShotUp;
         private double boostSpeedUp;
         private double boostGrazeUp;
@@ -111,7 +111,7 @@ namespace ThreeMinutesShooting {
             status = Status.start;
             substatus = 0;
             GrazeBonus = 0;
-            flame = 0;
+            frame = 0;
 
             time = 18000;
             stageHeight = Stage.Height;
@@ -216,9 +216,9 @@ namespace ThreeMinutesShooting {
             }
             //エフェクトの削除
             if (ObjData.Instance._effectArray2remove.Count != 0) {
-                foreach (Effect efects2r in ObjData.Instance._effectArray2remove) {
-                    RemoveEffect(efects2r.uielement);
-                    ObjData.Instance._effectArray.Remove(efects2r);
+                foreach (Effect effects2r in ObjData.Instance._effectArray2remove) {
+                    RemoveEffect(effects2r.uielement);
+                    ObjData.Instance._effectArray.Remove(effects2r);
                 }
                 ObjData.Instance._effectArray2remove.Clear();
             }
@@ -323,7 +323,7 @@ namespace ThreeMinutesShooting {
                     if (!eb.IsGrazed) {
                         grazenum++;
                         eb.IsGrazed = true;
-                        ElapseDecreseGrazeBonus = 6;
+                        ElapseDecreaseGrazeBonus = 6;
                         if (player.IsWithShift) {
                             GrazeBonus += 30;
                         } else {
@@ -440,8 +440,8 @@ namespace ThreeMinutesShooting {
                     if (ObjData.Instance._player == null) {
                         break;
                     }
-                    flame++;
-                    time -= timeCount[flame % 6];
+                    frame++;
+                    time -= timeCount[frame % 6];
                     BulletUpdate();//弾(プレイヤー)の動き処理
                     PlayerUpdate();//プレイヤーのupdate
                     EnemyBulletUpdate();//弾(敵)の動き処理
@@ -462,12 +462,12 @@ namespace ThreeMinutesShooting {
                         BeToGameover();
                     }
                     //グレイズボーナスを徐々に下げていく処理
-                    if (ElapseDecreseGrazeBonus == 0) {
+                    if (ElapseDecreaseGrazeBonus == 0) {
                         if (GrazeBonus > 0) {
                             GrazeBonus -= 10;
                         }
                     } else {
-                        ElapseDecreseGrazeBonus--;
+                        ElapseDecreaseGrazeBonus--;
                     }
                     //敵が死んでいることが確定した時ゲームクリア処理開始
                     if (ObjData.Instance._enemy != null && ObjData.Instance._enemy.isEnd == true) {

@@ -69,40 +69,40 @@ namespace ThreeMinutesShooting.Model
             {
                 var item = new Model.PointItem();
                 item.position = hitbullet.position;
-                var x = new Sprite.PointItem(item);
+                var itemSprite = new Sprite.PointItem(item);
                 var dx = Model.ObjData.Instance._player.position.X - item.position.X;
                 var dy = Model.ObjData.Instance._player.position.Y - item.position.Y;
                 var l = dx * dx + dy * dy;
                 if (l < 2500)
                 {
-                    x.Color = Sprite.PointItem.ItemColor.Red;
+                    itemSprite.Color = Sprite.PointItem.ItemColor.Red;
                 }
                 else if (l < 6400)
                 {
-                    x.Color = Sprite.PointItem.ItemColor.Yellow;
+                    itemSprite.Color = Sprite.PointItem.ItemColor.Yellow;
                 }
                 else if (l < 10000)
                 {
-                    x.Color = Sprite.PointItem.ItemColor.YellowGreen;
+                    itemSprite.Color = Sprite.PointItem.ItemColor.YellowGreen;
                 }
                 else if (l < 22500)
                 {
-                    x.Color = Sprite.PointItem.ItemColor.Green;
+                    itemSprite.Color = Sprite.PointItem.ItemColor.Green;
                 }
                 else if (l < 40000)
                 {
-                    x.Color = Sprite.PointItem.ItemColor.Cyan;
+                    itemSprite.Color = Sprite.PointItem.ItemColor.Cyan;
                 }
                 else if (l < 90000)
                 {
-                    x.Color = Sprite.PointItem.ItemColor.Magenta;
+                    itemSprite.Color = Sprite.PointItem.ItemColor.Magenta;
                 }
                 else
                 {
-                    x.Color = Sprite.PointItem.ItemColor.Purple;
+                    itemSprite.Color = Sprite.PointItem.ItemColor.Purple;
                 }
 
-                GameScreen.Instance.AddItem(x);
+                GameScreen.Instance.AddItem(itemSprite);
                 Model.ObjData.Instance._itemArray.Add(item);
 
                 // Effectí«â¡

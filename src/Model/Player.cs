@@ -16,7 +16,7 @@ namespace ThreeMinutesShooting.Model
 
     public class Player : Object
     {
-        private const int Inverval = 10;
+        private const int Interval = 10;
 
         public KeyHandler keyHandler;
 
@@ -27,7 +27,7 @@ namespace ThreeMinutesShooting.Model
         /// <summary>
         /// ショットの間隔
         /// </summary>
-        public int zappaerInterval;
+        public int shotInterval;
 
         /// <summary>
         /// スローモーションを読んでいるかどうか
@@ -48,7 +48,7 @@ namespace ThreeMinutesShooting.Model
             -1.4311699866353502,
         };
 
-        private Point[] positionXs =
+        private Point[] shotPositions =
         {
             new Point(-6,-1),
             new Point(-4,0),
@@ -71,7 +71,7 @@ namespace ThreeMinutesShooting.Model
             graze = new CollisionCircle(this);
             graze.radius = 19.0 * ((100.0+BoostGraze)/100.0);
 
-            zappaerInterval = 0;
+            shotInterval = 0;
 
             //当たり判定円の設定
             hit = new CollisionCircle(this);
@@ -161,17 +161,17 @@ namespace ThreeMinutesShooting.Model
             //ショットを出す
             if (keyHandler.IsKeyPressed(Key.Space))
             {
-                if (zappaerInterval == 0 || GameScreen.Instance.Bullets.Children.Count == 0)
+                if (shotInterval == 0 || GameScreen.Instance.Bullets.Children.Count == 0)
                 {
-                    zappaerInterval = Inverval;
+                    shotInterval = Interval;
                     //複数のショットを作成
                     for (int i = 0; i < 5; i++)
                     {
                         var shot = new PlayerShot();
                         //Spriteへのリンクを作成
                         shot.position = position;
-                        shot.position.X += positionXs[i].X;
-                        shot.position.Y += positionXs[i].Y;
+                        shot.position.X += shotPositions[i].X;
+                        shot.position.Y += shotPositions[i].Y;
                         shot.radians = ShotWays[i];
 
                         ObjData.Instance._bulletArray.Add(shot);
@@ -183,10 +183,10 @@ namespace ThreeMinutesShooting.Model
             }
 
 
-            zappaerInterval--;
-            if (zappaerInterval < 0)
+            shotInterval--;
+            if (shotInterval < 0)
             {
-                zappaerInterval = 0;
+                shotInterval = 0;
             }
 
             OnMoved(this);

@@ -26,10 +26,10 @@ namespace ThreeMinutesShooting.Model
 
             if (substatus > 5)
             {
-                var pX = ObjData.Instance._player.position.Y - position.Y;
-                var pY = ObjData.Instance._player.position.X - position.X;
-                var radian = Math.Atan2(pX, pY);
-                var len = Math.Pow(pX * pX + pY * pY, 0.5);
+                var dy = ObjData.Instance._player.position.Y - position.Y;
+                var dx = ObjData.Instance._player.position.X - position.X;
+                var radian = Math.Atan2(dy, dx);
+                var len = Math.Pow(dy * dy + dx * dx, 0.5);
                 if (substatus < 20)
                 {
                     if (len > 10) len = 10;

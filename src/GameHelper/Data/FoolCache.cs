@@ -11,7 +11,7 @@ namespace GameHelper.Data
         {
         }
 
-        public static string GetFollCache()
+        public static string GetFoolCache()
         {
             value++;
             if (value == ulong.MaxValue)

@@ -26,7 +26,7 @@ namespace GameHelper.Facebook
             {
                 client.CancelAsync();
             }
-            string url = "ranking.php" + HtmlPage.Document.DocumentUri.Query + "&userid=" + userid + "&" + Data.FoolCache.GetFollCache();
+            string url = "ranking.php" + HtmlPage.Document.DocumentUri.Query + "&userid=" + userid + "&" + Data.FoolCache.GetFoolCache();
             Uri uri = new Uri(url, UriKind.Relative);
             client.DownloadStringAsync(uri);
         }
@@ -37,7 +37,7 @@ namespace GameHelper.Facebook
             {
                 client.CancelAsync();
             }
-            string url = "ranking.php" + HtmlPage.Document.DocumentUri.Query + "&" + Data.FoolCache.GetFollCache();
+            string url = "ranking.php" + HtmlPage.Document.DocumentUri.Query + "&" + Data.FoolCache.GetFoolCache();
             Uri uri = new Uri(url, UriKind.Relative);
             client.DownloadStringAsync(uri);
         }

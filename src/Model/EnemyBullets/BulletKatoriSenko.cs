@@ -6,14 +6,14 @@ namespace ThreeMinutesShooting.Model.EnemyBullets
     public class BulletKatoriSenko : EnemyBulletNormal
     {
         protected int substatus = 0;
-        public int StopFlame1;
-        public int StopFlame2;
-        public int StopFlame3;
+        public int StopFrame1;
+        public int StopFrame2;
+        public int StopFrame3;
 
         public override void Update()
         {
             substatus++;
-            if (substatus > StopFlame3)
+            if (substatus > StopFrame3)
             {
                 BulletColors = BulletColor.White;
 
@@ -31,11 +31,11 @@ namespace ThreeMinutesShooting.Model.EnemyBullets
 
                 }
             }
-            else if (substatus > StopFlame2)
+            else if (substatus > StopFrame2)
             {
                 BulletColors = BulletColor.White;
             }
-            else if (substatus > StopFlame1)
+            else if (substatus > StopFrame1)
             {
                 BulletColors = BulletColor.Red;
             }

@@ -47,15 +47,15 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet
             tg.Children.Add(tt);
             RenderTransform = tg;
 
-            SetPropery();
+            SetProperty();
         }
 
         void _model_moved(object sender, EventArgs args)
         {
-            SetPropery();
+            SetProperty();
         }
 
-        private void SetPropery()
+        private void SetProperty()
         {
             Image image = null;
             switch (_model.BulletColors)

@@ -52,12 +52,12 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet
 
         private void SetLooks()
         {
-            double p = Math.Atan2(_model.vector.y, _model.vector.x);
-            if (lastAtan2 != p)
+            double atan2 = Math.Atan2(_model.vector.y, _model.vector.x);
+            if (lastAtan2 != atan2)
             {
-                double z = p * 180 / Math.PI + 180;
+                double z = atan2 * 180 / Math.PI + 180;
                 rt.Angle = z;
-                lastAtan2 = p;
+                lastAtan2 = atan2;
             }
             
             tt.X = _model.position.X + drawPosX;

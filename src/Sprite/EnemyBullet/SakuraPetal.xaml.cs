@@ -51,15 +51,15 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet
 
         private void SetProperty()
         {
-            double p = Math.Atan2(_model.vector.y, _model.vector.x);
+            double atan2 = Math.Atan2(_model.vector.y, _model.vector.x);
 
-            if (lastAtan2 != p)
+            if (lastAtan2 != atan2)
             {
-                double z = p * 180 / Math.PI + 90;
+                double z = atan2 * 180 / Math.PI + 90;
                 rt.Angle = z;
                 rt.CenterX = -this.drawPosX;
                 rt.CenterY = -this.drawPosY;
-                lastAtan2 = p;
+                lastAtan2 = atan2;
             }
 
             var n = substatus % 30;

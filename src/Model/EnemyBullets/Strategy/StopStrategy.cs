@@ -1,12 +1,12 @@
 namespace ThreeMinutesShooting.Model.EnemyBullets.Strategy {
     public class StopStrategy : UpdateStrategy {
-        public int stopflames;
+        public int stopframes;
 
-        // stopflamesの間その場に止まる
+        // stopframesの間その場に止まる
         protected override bool UpdateProc(BulletWithCommand instance) {
             substatus++;
 
-            if (substatus >= stopflames) return true;
+            if (substatus >= stopframes) return true;
 
             return false;
         }

@@ -32,26 +32,26 @@ namespace ThreeMinutesShooting.Model.Series01.Others
 
         public override void Update()
         {
-            double type = 0;
+            double direction = 0;
             switch (_type)
             {
-                case Type.AntiClockwise: type = -1; break;
-                case Type.Clockwise: type = 1; break;
+                case Type.AntiClockwise: direction = -1; break;
+                case Type.Clockwise: direction = 1; break;
             }
 
             switch (_moving)
             {
                 case Moving.top:
                     vector.y = 0;
-                    vector.x = speed * type; break;
+                    vector.x = speed * direction; break;
                 case Moving.bottom:
                     vector.y = 0;
-                    vector.x = -speed * type; break;
+                    vector.x = -speed * direction; break;
                 case Moving.left:
-                    vector.y = -speed * type;
+                    vector.y = -speed * direction;
                     vector.x = 0; break;
                 case Moving.right:
-                    vector.y = speed * type;
+                    vector.y = speed * direction;
                     vector.x = 0; break;
             }
 

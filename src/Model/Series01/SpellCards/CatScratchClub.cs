@@ -95,13 +95,13 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
             {
                 if (this.status == Status.Shooting)
                 {
-                    var i = this.substatus % 240;
+                    var frame = this.substatus % 240;
 
                     if (this.substatus == 0)
                     {
-                        for (int i3 = 0; i3 < 4; i3++)
+                        for (int i = 0; i < 4; i++)
                         {
-                            var enemyobj = new ThreeMinutesShooting.Model.Series01.Others.CatFoot(this.Substances[0], i3 * 90.0 * Math.PI / 180.0);
+                            var enemyobj = new ThreeMinutesShooting.Model.Series01.Others.CatFoot(this.Substances[0], i * 90.0 * Math.PI / 180.0);
                             var enemyUiElement = new Cat(enemyobj);
                             enemyUiElement.Color = (Cat.CatColor)GameHelper.Random.Instance.Next(6);
 
@@ -113,7 +113,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                     {
                         EnemyObject source = null;
 
-                        switch (i)
+                        switch (frame)
                         {
                             case 20:
                             case 100:
@@ -160,7 +160,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                 GameScreen.Instance.Bullets.Children.Add(bulletdrawObj);
                             }
                         }
-                        else if (i % 40 == 0)
+                        else if (frame % 40 == 0)
                         {
                             this.radian = Math.Atan2(ObjData.Instance._player.position.Y - this.Substances[0].position.Y, ObjData.Instance._player.position.X - this.Substances[0].position.X);
                             var bullet = new EnemyBulletNormal();
@@ -181,15 +181,15 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                             }
                         }
                         // カットショット
-                        else if ((i % 40 == 39) || (i % 40 == 19))
+                        else if ((frame % 40 == 39) || (frame % 40 == 19))
                         {
-                            for (int i2 = 0; i2 < 4; i2++)
+                            for (int i = 0; i < 4; i++)
                             {
                                 for (int j = 0; j < 5; j++)
                                 {
                                     for (int k = 0; k < 2; k++)
                                     {
-                                        source = ObjData.Instance._enemyobjectArray[i2];
+                                        source = ObjData.Instance._enemyobjectArray[i];
                                         this.radian = Math.Atan2(this.Substances[0].position.Y - source.position.Y, this.Substances[0].position.X - source.position.X);
 
                                         var bullet = new EnemyBulletNormal();

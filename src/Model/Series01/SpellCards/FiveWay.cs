@@ -68,13 +68,13 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
             }
             else if (status == SpellCard.Status.Shooting)
             {
-                int flame = substatus % 200;
-                if (flame == 0)
+                int frame = substatus % 200;
+                if (frame == 0)
                 {
                     radian = Math.Atan2(ObjData.Instance._player.position.Y - Substances[0].position.Y, ObjData.Instance._player.position.X - Substances[0].position.X);
                 }
 
-                if (flame % 50 == 0 && flame < 160)
+                if (frame % 50 == 0 && frame < 160)
                 {
                     //ぼーん
                     {

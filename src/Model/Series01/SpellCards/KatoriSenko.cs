@@ -70,8 +70,8 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
             else if (status == SpellCard.Status.Shooting)
             {
 
-                int flame = substatus % 160;
-                if (flame == 0)
+                int frame = substatus % 160;
+                if (frame == 0)
                 {
                     radian = 0;
                     radius = 5;
@@ -80,7 +80,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                 }
 
                 //高速回転ブレンドによる回転部分
-                if (flame < 31 + 31)
+                if (frame < 31 + 31)
                 {
                     for (int i = 0; i < 4; i++)
                     {
@@ -95,9 +95,9 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                         }
                         //角度付けすごい。でも回転マジすごい。
                         EnemyBullet bullet = new BulletKatoriSenko();
-                        ((BulletKatoriSenko)bullet).StopFlame1 = 220 - flame * 2;
-                        ((BulletKatoriSenko)bullet).StopFlame2 = 240 - flame * 2;
-                        ((BulletKatoriSenko)bullet).StopFlame3 = 242 - flame * 2;
+                        ((BulletKatoriSenko)bullet).StopFrame1 = 220 - frame * 2;
+                        ((BulletKatoriSenko)bullet).StopFrame2 = 240 - frame * 2;
+                        ((BulletKatoriSenko)bullet).StopFrame3 = 242 - frame * 2;
                         bullet.position.Y = Math.Sin(radian) * radius + Substances[0].position.Y;
                         bullet.position.X = Math.Cos(radian) * radius + Substances[0].position.X;
                         bullet.speed = 1.8 + random.NextDouble();
@@ -122,24 +122,24 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                 }
                 else
                 {//移動パターン
-                    double flag = 0;
+                    double speed = 0;
 
-                    if (flame >= 30 + 30 + 30 && 30 + 30 + 30 + 10 > flame)
+                    if (frame >= 30 + 30 + 30 && 30 + 30 + 30 + 10 > frame)
                     {
-                        flag = 0.8;
+                        speed = 0.8;
                     }
-                    else if (flame >= 30 + 30 + 30 + 10 && 30 + 30 + 30 + 10 + 20 > flame)
+                    else if (frame >= 30 + 30 + 30 + 10 && 30 + 30 + 30 + 10 + 20 > frame)
                     {
-                        flag = 1.2;
+                        speed = 1.2;
                     }
 
                     if (moveFlag < 2)
                     {
-                        Substances[0].position.X += flag;
+                        Substances[0].position.X += speed;
                     }
                     else
                     {
-                        Substances[0].position.X -= flag;
+                        Substances[0].position.X -= speed;
                     }
                 }
 

@@ -109,10 +109,10 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
                     UserControl ucc = null;
                     int way = 9;
                     int centerangle;
-                    int spreatAngle = 0;
+                    int spreadAngle = 0;
                     for (int i = 0; i < 2; i++) {
                         way = 7;
-                        spreatAngle = 9;
+                        spreadAngle = 9;
                         if (i == 0)
                             centerangle = 45;
                         else if (i == 1)
@@ -133,14 +133,14 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
                         else
                             imagetype = LaserImage.mid;
                         
-                        shoot(imagetype, speed, centerangle, way, spreatAngle,LaserColor.Orange);
+                        shoot(imagetype, speed, centerangle, way, spreadAngle,LaserColor.Orange);
                     }
                 }//if文
                 int t = substatus % 39;
                 if (t % 4 == 0 && substatus%39<13) {                             //時間をずらして発射
                 
                     int way = 7;
-                    int spreatAngle = 4;
+                    int spreadAngle = 4;
                     int centerangle;
                     if (t == 0) {
                         if (enemy.Life < enemy.LifeMax / 2) {
@@ -160,7 +160,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
                         if (t == 0) {
                             upperLaserrandomAngle = random.Next(5) - 2;
                         }
-                        shoot(imagetype, centerLaserSpeed, centerangle + upperLaserrandomAngle, way, spreatAngle,LaserColor.Cyan);
+                        shoot(imagetype, centerLaserSpeed, centerangle + upperLaserrandomAngle, way, spreadAngle,LaserColor.Cyan);
                     
                 }//if文
 
@@ -171,7 +171,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
         private int upperLaserrandomAngle;
         double centerLaserSpeed;
 
-        private void shoot(LaserImage imagetype,double speed, int centerangle, int way, int spreatAngle,Sprite.EnemyBullet.LaserColor laserColor) {
+        private void shoot(LaserImage imagetype,double speed, int centerangle, int way, int spreadAngle,Sprite.EnemyBullet.LaserColor laserColor) {
                 for (int i = 0; i < way; i++) {
                 BulletBound b = new BulletBound();
                 b.position = Substances.First().position;
@@ -182,7 +182,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
                 }
                 //ラジアンに直すみたいです．
 
-                b.radian = 0.0174532925199432957692222 * (centerangle + (i - way / 2) * spreatAngle);
+                b.radian = 0.0174532925199432957692222 * (centerangle + (i - way / 2) * spreadAngle);
                 b.SetCollision(EnemyBulletNormal.Type.gari2laser);
                 ObjData.Instance._enemybulletArray.Add(b);
                 UserControl uc;

@@ -9,7 +9,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
     {
         static Moe2Kyun()
         {
-            IndeiesPos = new Point[]{
+            IndexPositions = new Point[]{
 		new Point(){X = 30.3, Y = 32.3},
 		new Point(){X = 33.3, Y = 36.3},
 		new Point(){X = 31.3, Y = 32.3},

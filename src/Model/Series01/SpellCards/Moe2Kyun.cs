@@ -11,7 +11,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
 {
     public partial class Moe2Kyun : SpellCard
     {
-        private static Point[] IndeiesPos =
+        private static Point[] IndexPositions =
           {
               new Point(50, 0),
               new Point(-50, -40),
@@ -485,7 +485,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                         {
                             if (substatus >= Start[i] && substatus <= Start[i] + max - 1)
                             {
-                                MakeBullets(bulletdatas[i], substatus - Start[i], IndeiesPos[i], max, BulletTypes[i], Speeds[i]);
+                                MakeBullets(bulletdatas[i], substatus - Start[i], IndexPositions[i], max, BulletTypes[i], Speeds[i]);
                                 break;
                             }
                         }

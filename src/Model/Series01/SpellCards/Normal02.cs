@@ -43,13 +43,13 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
             }
             else if (status == SpellCard.Status.Shooting)
             {
-                int flame = substatus % 60;
-                if (flame == 0)
+                int frame = substatus % 60;
+                if (frame == 0)
                 {
                     radian = Math.Atan2(ObjData.Instance._player.position.Y - Substances[0].position.Y, ObjData.Instance._player.position.X - Substances[0].position.X);
                 }
 
-                if (flame % 6 == 0 && flame < 18)
+                if (frame % 6 == 0 && frame < 18)
                 {
                     GameScreen.Instance.PlaySound(GameScreen.SE.EnemyShoot01);
                     for (int i = 0; i < 7; i++)

@@ -143,8 +143,8 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                     model2.position = en.position;
                                     var mov0 = new EnemyBullets.Strategy.StopStrategy();
 
-                                    if (n == 0 || n == 2) mov0.stopflames = 80;
-                                    else mov0.stopflames = 40;
+                                    if (n == 0 || n == 2) mov0.stopframes = 80;
+                                    else mov0.stopframes = 40;
                                     model2.movingdatalist.Add(mov0);
                                     var mov1 = new EnemyBullets.Strategy.AccelerationStrategy();
                                     mov1.accelerationFrames = 60;

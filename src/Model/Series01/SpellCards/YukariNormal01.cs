@@ -43,20 +43,20 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
             }
             else if (status == SpellCard.Status.Shooting)
             {
-                int flame = substatus % 100;
-                if (flame == 0)
+                int frame = substatus % 100;
+                if (frame == 0)
                 {
                     radian = Math.Atan2(ObjData.Instance._player.position.Y - Substances[0].position.Y, ObjData.Instance._player.position.X - Substances[0].position.X);
                     GameScreen.Instance.PlaySound(GameScreen.SE.EnemyShoot02);
                 }
 
-                if (flame % 4 == 0 && flame < 48)
+                if (frame % 4 == 0 && frame < 48)
                 {
                     for (int i = -1; i <= 1; i++)
                     {
                         EnemyBulletNormal bullet = new EnemyBulletNormal();
                         bullet.position = Substances[0].position;
-                        bullet.speed = 2 + flame * 0.05;
+                        bullet.speed = 2 + frame * 0.05;
                         bullet.radian = radian + i * anglebullets;
                         bullet.BulletColors = EnemyBullet.BulletColor.Violet;
                         bullet.SetCollision(EnemyBulletNormal.Type.uroko);

@@ -51,13 +51,13 @@ namespace ThreeMinutesShooting.Sprite.Series01.Others
 
         private void SetLooks()
         {
-            double p = Math.Atan2(_model.vector.y, _model.vector.x);
+            double atan2 = Math.Atan2(_model.vector.y, _model.vector.x);
             
-            if (lastAtan2 != p)
+            if (lastAtan2 != atan2)
             {
-                double z = p * 180 / Math.PI + 90;
+                double z = atan2 * 180 / Math.PI + 90;
                 rt.Angle = z;
-                lastAtan2 = p;
+                lastAtan2 = atan2;
             }
 
             tt.X = _model.position.X + drawPosX;
