@@ -52,8 +52,7 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet {
         void SetLooks() {
             double angle = System.Math.Atan2(_model.vector.y, _model.vector.x);
             if (lastAtan2 != angle) {
-                double xxx = angle * (180 / System.Math.PI);
-                rt.Angle = xxx;                
+                rt.Angle = angle * (180 / System.Math.PI);                
                 lastAtan2 = angle;
             }
             tt.X = _model.position.X + drawPosX;

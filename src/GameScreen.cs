@@ -316,7 +316,7 @@ namespace ThreeMinutesShooting {
         /// プレイヤー 対 敵弾・敵機の当たり判定処理
         /// </summary>
         void Check1() {
-            Model.Player player = ObjData.Instance._player as Model.Player;
+            Model.Player player = ObjData.Instance._player;
             //敵弾
             foreach (EnemyBullet eb in ObjData.Instance._enemybulletArray) {
                 if (CollisionHelper.IsHit(player.graze, eb.collision)) {
@@ -418,7 +418,7 @@ namespace ThreeMinutesShooting {
         /// 各種アイテムとの接触判定
         /// </summary>
         void Check3() {
-            Model.Player player = ObjData.Instance._player as Model.Player;
+            Model.Player player = ObjData.Instance._player;
             if (player == null) {
                 return;
             }
@@ -427,7 +427,7 @@ namespace ThreeMinutesShooting {
                     ObjData.Instance._itemArray2remove.Add(item);
 
                     if (item is PointItem) {
-                        score.value += 100;
+                        score.value += PointItem.score;
                     }
                 }
             }
@@ -477,7 +477,7 @@ namespace ThreeMinutesShooting {
                 }
                 //スペルカード体力バー
                 if (ObjData.Instance._enemy != null) {
-                    EnemyLife.Width = (double)ObjData.Instance._enemy.Life / (double)ObjData.Instance._enemy.LifeMax * 250;
+                    EnemyLife.Width = (double)ObjData.Instance._enemy.Life / ObjData.Instance._enemy.LifeMax * 250;
                 }
                 else {
                     EnemyLife.Width = 0;

@@ -87,7 +87,6 @@ namespace ThreeMinutesShooting.Model
         /// </summary>
         public override void Update()
         {
-            var mod = Keyboard.Modifiers;
             IsWithShift = Keyboard.Modifiers == ModifierKeys.Shift;
 
             //位置（ヒットしない位置）の計算

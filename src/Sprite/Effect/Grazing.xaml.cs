@@ -21,8 +21,8 @@ namespace ThreeMinutesShooting.Sprite.Effect
             drawPosY = -0.5 * this.Height;
             drawPosX = -0.5 * this.Width;
 
-            this.SetValue(Canvas.LeftProperty, (double)_model.position.X + drawPosX);
-            this.SetValue(Canvas.TopProperty, (double)_model.position.Y + drawPosY);
+            this.SetValue(Canvas.LeftProperty, _model.position.X + drawPosX);
+            this.SetValue(Canvas.TopProperty, _model.position.Y + drawPosY);
             this.Opacity = 0;
         }
 

@@ -21,8 +21,8 @@ namespace ThreeMinutesShooting.Sprite.Effect
             _model.Moved += new EventHandler(_model_moved);
             _model.uielement = this;
 
-            SetValue(Canvas.LeftProperty, (double)(model.position.X + drawPosX));
-            SetValue(Canvas.TopProperty, (double)(model.position.Y + drawPosY));
+            SetValue(Canvas.LeftProperty, model.position.X + drawPosX);
+            SetValue(Canvas.TopProperty, model.position.Y + drawPosY);
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)

@@ -12,8 +12,8 @@ namespace ThreeMinutesShooting.Sprite.Effect
             _model = model;
             _model.uielement = this;
 
-            this.SetValue(Canvas.LeftProperty, (double)_model.position.X - 0.5 * this.Width);
-            this.SetValue(Canvas.TopProperty, (double)_model.position.Y - 0.5 * this.Height);
+            this.SetValue(Canvas.LeftProperty, _model.position.X - 0.5 * this.Width);
+            this.SetValue(Canvas.TopProperty, _model.position.Y - 0.5 * this.Height);
         }
     }
 }

@@ -67,8 +67,7 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet {
         void SetLooks() {
             var angle = _model.Inclination;
             if (lastAtan2 != angle) {
-                double xxx = angle * (180 / Math.PI);
-                rt.Angle = xxx;
+                rt.Angle = angle * (180 / Math.PI);
                 rt.CenterX = -drawPosX;
                 rt.CenterY = -drawPosY;
                 lastAtan2 = angle;

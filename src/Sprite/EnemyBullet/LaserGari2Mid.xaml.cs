@@ -55,8 +55,7 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet
             double atan2 = Math.Atan2(_model.vector.y, _model.vector.x);
             if (lastAtan2 != atan2)
             {
-                double z = atan2 * 180 / Math.PI + 180;
-                rt.Angle = z;
+                rt.Angle = atan2 * 180 / Math.PI + 180;
                 lastAtan2 = atan2;
             }
             

@@ -55,8 +55,7 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet
 
             if (lastAtan2 != atan2)
             {
-                double z = atan2 * 180 / Math.PI + 90;
-                rt.Angle = z;
+                rt.Angle = atan2 * 180 / Math.PI + 90;
                 rt.CenterX = -this.drawPosX;
                 rt.CenterY = -this.drawPosY;
                 lastAtan2 = atan2;

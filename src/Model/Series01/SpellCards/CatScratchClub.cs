@@ -28,7 +28,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
 
             this.random = new Random();
 
-            this.startpositions.Add(new Point((double)((FrameworkElement)GameScreen.Instance.Stage).Width / 2, 180));
+            this.startpositions.Add(new Point(GameScreen.Instance.Stage.Width / 2, 180));
 
             this.haveGyuin = true;
 
@@ -67,7 +67,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                 return;
             }
 
-            if ((int)this.status == (int)Status.Moving)
+            if (this.status == Status.Moving)
             {
                 this.UpdateMoving();
             }
@@ -140,13 +140,11 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                         if (source != null)
                         {
                             this.radian = Math.Atan2(ObjData.Instance._player.position.Y - source.position.Y, ObjData.Instance._player.position.X - source.position.X);
-                            var num3 = 2.5;
 
                             EnemyBulletNormal bullet = new EnemyBulletNormal();
-                            Point point = new Point(0, 0);
-                            bullet.position.Y = point.Y + source.position.Y;
-                            bullet.position.X = point.X + source.position.X;
-                            bullet.speed = num3;
+                            bullet.position.Y = source.position.Y;
+                            bullet.position.X = source.position.X;
+                            bullet.speed = 2.5;
                             bullet.radian = this.radian;
                             bullet.BulletColors = EnemyBullet.BulletColor.Violet;
                             bullet.SetCollision(EnemyBulletNormal.Type.maru);
@@ -154,8 +152,8 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
 
                             {
                                 // 足跡
-                                UIElement bulletdrawObj = new CatFoot(bullet);
-                                ((CatFoot)bulletdrawObj).Color = (CatFoot.CatColor)GameHelper.Random.Instance.Next(6);
+                                CatFoot bulletdrawObj = new CatFoot(bullet);
+                                bulletdrawObj.Color = (CatFoot.CatColor)GameHelper.Random.Instance.Next(6);
 
                                 GameScreen.Instance.Bullets.Children.Add(bulletdrawObj);
                             }

@@ -11,7 +11,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
 {
     public class FiveWay : SpellCard
     {
-        private const double anglebullets = 3.141592653589793 / 15;
+        private const double anglebullets = Math.PI / 15;
 
         public override string Name
         {
@@ -89,13 +89,13 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
 
                     for (int i = 0; i < 5; i++)
                     {
-                        EnemyBullet bullet = new EnemyBulletNormal();
+                        EnemyBulletNormal bullet = new EnemyBulletNormal();
                         bullet.position = Substances[0].position;
                         bullet.speed = 3;
                         bullet.radian = radian + (i-2)*anglebullets;
-                        ((EnemyBulletNormal)bullet).SetCollision(EnemyBulletNormal.Type.maru);
+                        bullet.SetCollision(EnemyBulletNormal.Type.maru);
                         ObjData.Instance._enemybulletArray.Add(bullet);
-                        UserControl view = new Maru((EnemyBulletNormal)bullet);
+                        UserControl view = new Maru(bullet);
                         GameScreen.Instance.AddBulletUserControl(view);
                     }
                 }

@@ -94,17 +94,17 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                             radian -= 5.5 * Math.PI / 180 + random.NextDouble() * 0.1;
                         }
                         //角度付けすごい。でも回転マジすごい。
-                        EnemyBullet bullet = new BulletKatoriSenko();
-                        ((BulletKatoriSenko)bullet).StopFrame1 = 220 - frame * 2;
-                        ((BulletKatoriSenko)bullet).StopFrame2 = 240 - frame * 2;
-                        ((BulletKatoriSenko)bullet).StopFrame3 = 242 - frame * 2;
+                        BulletKatoriSenko bullet = new BulletKatoriSenko();
+                        bullet.StopFrame1 = 220 - frame * 2;
+                        bullet.StopFrame2 = 240 - frame * 2;
+                        bullet.StopFrame3 = 242 - frame * 2;
                         bullet.position.Y = Math.Sin(radian) * radius + Substances[0].position.Y;
                         bullet.position.X = Math.Cos(radian) * radius + Substances[0].position.X;
                         bullet.speed = 1.8 + random.NextDouble();
                         bullet.radian = radian;
-                        ((EnemyBulletNormal)bullet).SetCollision(EnemyBulletNormal.Type.maru);
+                        bullet.SetCollision(EnemyBulletNormal.Type.maru);
                         ObjData.Instance._enemybulletArray.Add(bullet);
-                        UserControl view = new Maru((EnemyBulletNormal)bullet);
+                        UserControl view = new Maru(bullet);
 
                         GameScreen.Instance.Bullets.Children.Add(view);
 

@@ -10,7 +10,6 @@ using ThreeMinutesShooting.Sprite.EnemyBullet;
 using ThreeMinutesShooting.Sprite.Series01;
 
 using ThreeMinutesShooting.Model.EnemyBullets;
-using ThreeMinutesShooting.Data;
 namespace ThreeMinutesShooting.Model.Series01.SpellCards {
     public class Laser : SpellCard {
         private enum LaserImage {
@@ -53,7 +52,6 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
         double posX = 30.0;
 
         public override void Update() {
-            int cont = substatus;
             if (status == Status.Moving)
                 UpdateMoving();
             else if (status == Status.Gyuin) {
@@ -100,13 +98,12 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
                 }
 
                 ObjData.Instance._enemybulletArray.Add(b);
-                UserControl uc = new Laser01(b);
-                (uc as Laser01).Color = Laser01.LaserColor.orange;
+                Laser01 uc = new Laser01(b);
+                uc.Color = Laser01.LaserColor.orange;
                 GameScreen.Instance.AddBulletUserControl(uc);                    //消しちゃダメだせば
                 }
                 
                 if (substatus % 4 == 0 && substatus%120<25){                             //時間をずらして発射
-                    UserControl ucc = null;
                     int way = 9;
                     int centerangle;
                     int spreadAngle = 0;
@@ -126,9 +123,9 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
                             speed = 2.9;
                         }
                         LaserImage imagetype;
-                        if (cont%120 == 0)
+                        if (substatus%120 == 0)
                             imagetype = LaserImage.top;
-                        else if (cont%120 ==24)
+                        else if (substatus%120 ==24)
                             imagetype = LaserImage.bottom;
                         else
                             imagetype = LaserImage.mid;
@@ -182,7 +179,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards {
                 }
                 //ラジアンに直すみたいです．
 
-                b.radian = 0.0174532925199432957692222 * (centerangle + (i - way / 2) * spreadAngle);
+                b.radian = System.Math.PI / 180 * (centerangle + (i - way / 2) * spreadAngle);
                 b.SetCollision(EnemyBulletNormal.Type.gari2laser);
                 ObjData.Instance._enemybulletArray.Add(b);
                 UserControl uc;

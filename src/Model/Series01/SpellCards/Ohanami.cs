@@ -88,7 +88,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                 hitbullet.speed = 0.7 + random.NextDouble();
                                 hitbullet.radian = baseRadian + random.NextDouble() * 30 * Math.PI / 180;
                                 hitbullet.SetCollision(EnemyBullets.EnemyBulletNormal.Type.sakurapetal);
-                                ObjData.Instance._enemybulletArray.Add((EnemyBullet)hitbullet);
+                                ObjData.Instance._enemybulletArray.Add(hitbullet);
 
                                 UserControl d = new Sprite.EnemyBullet.SakuraPetal(hitbullet);
                                 GameScreen.Instance.Bullets.Children.Add(d);
@@ -105,7 +105,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                 hitbullet.speed = 0.7 + random.NextDouble();
                                 hitbullet.radian = baseRadian + random.NextDouble() * 30 * Math.PI / 180;
                                 hitbullet.SetCollision(EnemyBullets.EnemyBulletNormal.Type.sakurapetal);
-                                ObjData.Instance._enemybulletArray.Add((EnemyBullet)hitbullet);
+                                ObjData.Instance._enemybulletArray.Add(hitbullet);
 
                                 UserControl d = new Sprite.EnemyBullet.SakuraPetal(hitbullet);
                                 GameScreen.Instance.Bullets.Children.Add(d);
@@ -123,7 +123,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                 hitbullet.speed = 2.2 + random.NextDouble();
                                 hitbullet.radian = baseRadian + random.NextDouble() * 30 * Math.PI / 180;
                                 hitbullet.SetCollision(EnemyBullets.EnemyBulletNormal.Type.sakura);
-                                ObjData.Instance._enemybulletArray.Add((EnemyBullet)hitbullet);
+                                ObjData.Instance._enemybulletArray.Add(hitbullet);
 
                                 UserControl d = new Sprite.EnemyBullet.Sakura(hitbullet);
                                 GameScreen.Instance.Bullets.Children.Add(d);
@@ -146,7 +146,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                 hitbullet.speed = 0.7 + random.NextDouble();
                                 hitbullet.radian = baseRadian - random.NextDouble() * 30 * Math.PI / 180;
                                 hitbullet.SetCollision(EnemyBullets.EnemyBulletNormal.Type.sakurapetal);
-                                ObjData.Instance._enemybulletArray.Add((EnemyBullet)hitbullet);
+                                ObjData.Instance._enemybulletArray.Add(hitbullet);
 
                                 UserControl d = new Sprite.EnemyBullet.SakuraPetal(hitbullet);
                                 GameScreen.Instance.Bullets.Children.Add(d);
@@ -163,7 +163,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                 hitbullet.speed = 0.7 + random.NextDouble();
                                 hitbullet.radian = baseRadian - random.NextDouble() * 30 * Math.PI / 180;
                                 hitbullet.SetCollision(EnemyBullets.EnemyBulletNormal.Type.sakurapetal);
-                                ObjData.Instance._enemybulletArray.Add((EnemyBullet)hitbullet);
+                                ObjData.Instance._enemybulletArray.Add(hitbullet);
 
                                 UserControl d = new Sprite.EnemyBullet.SakuraPetal(hitbullet);
                                 GameScreen.Instance.Bullets.Children.Add(d);
@@ -181,7 +181,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                 hitbullet.speed = 2.2 + random.NextDouble();
                                 hitbullet.radian = baseRadian + random.NextDouble() * 30 * Math.PI / 180;
                                 hitbullet.SetCollision(EnemyBullets.EnemyBulletNormal.Type.sakura);
-                                ObjData.Instance._enemybulletArray.Add((EnemyBullet)hitbullet);
+                                ObjData.Instance._enemybulletArray.Add(hitbullet);
 
                                 UserControl d = new Sprite.EnemyBullet.Sakura(hitbullet);
                                 GameScreen.Instance.Bullets.Children.Add(d);

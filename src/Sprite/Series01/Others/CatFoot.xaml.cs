@@ -55,8 +55,7 @@ namespace ThreeMinutesShooting.Sprite.Series01.Others
             
             if (lastAtan2 != atan2)
             {
-                double z = atan2 * 180 / Math.PI + 90;
-                rt.Angle = z;
+                rt.Angle = atan2 * 180 / Math.PI + 90;
                 lastAtan2 = atan2;
             }
 
