@@ -105,7 +105,7 @@ namespace ThreeMinutesShooting.Model
                 GameScreen.Instance.AddItem(itemSprite);
                 Model.ObjData.Instance._itemArray.Add(item);
 
-                // Effectí«â¡
+                // Effect追加
                 var effect = new Effect(Effect.Type.PointItemAppearance);
                 effect.position = hitbullet.position;
                 var effectSprite = new Sprite.Effect.PointItemAppearance(effect);
@@ -125,7 +125,7 @@ namespace ThreeMinutesShooting.Model
             if (this.spellcard != null)
             {
                 this.spellcard.IsEnd = true;
-                // É{Å[ÉiÉXãÉ
+                // ボーナス
                 if (spellcard.haveGyuin)
                 {
                     if (this.life <= 0 || spellcard.IsDurable)
