@@ -66,6 +66,7 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet {
             }
 
             set {
+                images[(int)color].Visibility = Visibility.Collapsed;
                 images[(int)value].Visibility = Visibility.Visible;
                 color = value;
             }

@@ -495,10 +495,8 @@ namespace ThreeMinutesShooting {
                     ItemUpdate();//アイテムのupdate
                     Check3();//各種アイテムを回収する判定
                     RemoveObjects();//削除リストに入っていた物を削除する
-
-                    substatus++;
                 }
-                if (substatus++ > 150) {
+                if (substatus > 150) {
                     GoToClear();
                 }
             }
@@ -641,10 +639,12 @@ namespace ThreeMinutesShooting {
                 me.MediaFailed += new EventHandler<System.Windows.ExceptionRoutedEventArgs>(me_MediaFailed);
                 me.Play();
             } catch {
+                Soundnum[(int)se]--;
             }
         }
 
         void me_MediaFailed(object sender, System.Windows.ExceptionRoutedEventArgs e) {
+            me_MediaEnded(sender, e);
         }
         void me_MediaEnded(object sender, RoutedEventArgs e) {
             MediaElement me = sender as MediaElement;

@@ -27,7 +27,6 @@ namespace ThreeMinutesShooting.Model
             {
                 case Type.EnemyCaracterImage:
                     position.Y -= 4;
-                    substatus++;
                     if (180 < substatus){ ObjData.Instance._effectArray2remove.Add(this); }
                     else { substatus++; }
                     break;

@@ -42,6 +42,7 @@ namespace ThreeMinutesShooting.Model
                 vector.x = Math.Cos(radian) * len;
                 position.X += vector.x;
                 position.Y += vector.y;
+                substatus++;
             }
             else substatus++;
 

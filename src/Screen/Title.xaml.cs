@@ -38,6 +38,7 @@ namespace ThreeMinutesShooting.Screen
         {
             PageSwitcher parentControl = this.Parent as PageSwitcher;
 
+            CompositionTarget.Rendering -= new EventHandler(CompositionTarget_Rendering);
             HowToPlay htpScreen = new HowToPlay();
             parentControl.Navigate(htpScreen);
         }
@@ -68,6 +69,7 @@ namespace ThreeMinutesShooting.Screen
             game.Initialize(parentControl);
 
             game.Bgm = this.CheckBoxBGM.IsChecked.Value;
+            CompositionTarget.Rendering -= new EventHandler(CompositionTarget_Rendering);
             parentControl.Navigate(game);
         }
 

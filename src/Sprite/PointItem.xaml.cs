@@ -9,7 +9,7 @@ namespace ThreeMinutesShooting.Sprite
 {
     public partial class PointItem : UserControl
     {
-        double lastAtan2;
+        double lastAtan2 = -1000;
         ThreeMinutesShooting.Model.PointItem _model ;
         Image[] images;
 
@@ -32,6 +32,7 @@ namespace ThreeMinutesShooting.Sprite
             }
             set
             {
+                images[(int)color].Visibility = Visibility.Collapsed;
                 images[(int)value].Visibility = Visibility.Visible;
                 color = value;
             }

@@ -128,7 +128,9 @@ namespace ThreeMinutesShooting.Tests
                 if (Session.Game.SpellCardName.Text != cards.Last()) cards.Add(Session.Game.SpellCardName.Text);
             }
             Assert.Equal(new[] { "nameless", "Katorisenkou", "nameless", "Moe^2Kyun", "CatScratchClub", "Guru^2 Pyun^2", "nameless", "Laser beeee", "Ohanami" }, cards);
-            Assert.Contains("Ending", session.Run("frames 60"));
+            // The game goes on for 150 frames before the ending.
+            Assert.DoesNotContain("Ending", session.Run("frames 150"));
+            Assert.Contains("Ending", session.Run("frames 1"));
             var shown = session.Run("frames 100");
 
             Assert.Contains("GameOver03Image", shown);

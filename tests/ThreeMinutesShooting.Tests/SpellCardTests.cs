@@ -46,7 +46,8 @@ namespace ThreeMinutesShooting.Tests
             Boss.Life = 0;
             Assert.DoesNotContain("YouGotABonus", session.Run("frames 1"));
             UntilShooting(session);
-            session.Run("frames 30");
+            // The cut-in rises for three seconds, past the card's short entrance.
+            Assert.Contains("EnemyCharacterImage", session.Run("frames 30"));
             var bullets = ObjData.Instance._enemybulletArray.Count;
 
             Boss.Life = 0;
@@ -65,6 +66,11 @@ namespace ThreeMinutesShooting.Tests
                 session.Run("frames 1");
                 Assert.InRange(before - distance(item), -0.001, 10.001);
             }
+            // From its 21st frame it homes in 15 px a frame.
+            session.Run("frames 10");
+            var last = distance(item);
+            session.Run("frames 1");
+            Assert.Equal(15, last - distance(item), 3);
 
             // The items fly to the player, whose hit circle picks them up.
             ObjData.Instance._player.hit.IsToCheck = true;
@@ -100,7 +106,7 @@ namespace ThreeMinutesShooting.Tests
             Boss.Time = 1;
             Shoot(ObjData.Instance._substanceArray[0]);
             session.Run("frames 1");
-            Assert.Contains("Ending", session.Run("frames 60"));
+            Assert.Contains("Ending", session.Run("frames 151"));
             Assert.Equal("", session.Errors.ToString());
         }
 
@@ -119,6 +125,8 @@ namespace ThreeMinutesShooting.Tests
             for (int card = 0; card < 4; card++) Boss.Life = 0;
             Assert.Equal("CatScratchClub", Session.Game.SpellCardName.Text);
             UntilShooting(session);
+            // The boss's big aimed bullet comes with a cat's every 40 frames.
+            Assert.Contains("Omaru", session.Run("frames 1"));
             before = Score(session);
             Shoot(ObjData.Instance._enemyobjectArray[0]);
             session.Run("frames 1");

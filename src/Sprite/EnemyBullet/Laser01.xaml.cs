@@ -31,6 +31,7 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet {
         public LaserColor Color {
             get { return color; }
             set { 
+                images[(int)color].Visibility = Visibility.Collapsed;
                 images[(int)value].Visibility = Visibility.Visible;
                 color = value;
             }

@@ -77,6 +77,7 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet
             }
             set
             {
+                this.images[(int)color].Visibility = System.Windows.Visibility.Collapsed;
                 this.images[(int)value].Visibility = System.Windows.Visibility.Visible;
                 color = value;
             }

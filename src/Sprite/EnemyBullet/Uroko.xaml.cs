@@ -18,7 +18,7 @@ namespace ThreeMinutesShooting.Sprite.EnemyBullet
         private double drawPosY = -2;
         private double drawPosX = -2;
 
-        private double lastAtan2;
+        private double lastAtan2 = -10000;
 
         private ThreeMinutesShooting.Model.EnemyBullet _model;
 

@@ -158,7 +158,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                                 GameScreen.Instance.Bullets.Children.Add(bulletdrawObj);
                             }
                         }
-                        else if (frame % 40 == 0)
+                        if (frame % 40 == 0)
                         {
                             this.radian = Math.Atan2(ObjData.Instance._player.position.Y - this.Substances[0].position.Y, ObjData.Instance._player.position.X - this.Substances[0].position.X);
                             var bullet = new EnemyBulletNormal();

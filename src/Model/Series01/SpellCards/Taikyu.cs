@@ -126,7 +126,7 @@ namespace ThreeMinutesShooting.Model.Series01.SpellCards
                         {
                             var center = new System.Windows.Point(
                                 GameScreen.Instance.Stage.Width / 2.0,
-                                GameScreen.Instance.Stage.Width / 2.0
+                                GameScreen.Instance.Stage.Height / 2.0
                                 );
                             for (int n = 0; n < 4; n++)
                             {

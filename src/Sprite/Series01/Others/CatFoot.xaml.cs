@@ -67,6 +67,7 @@ namespace ThreeMinutesShooting.Sprite.Series01.Others
         {
             get { return color; }
             set { 
+                this.images[(int)color].Visibility = System.Windows.Visibility.Collapsed;
                 this.images[(int)value].Visibility = System.Windows.Visibility.Visible;
                 color = value;
             }
