@@ -42,9 +42,8 @@ namespace ThreeMinutesShooting.Model
                 vector.x = Math.Cos(radian) * len;
                 position.X += vector.x;
                 position.Y += vector.y;
-                substatus++;
             }
-            else substatus++;
+            substatus++;
 
             OnMoved(this);
         }
